@@ -1,0 +1,18 @@
+using System.Data.Entity.Core.Common.CommandTrees;
+using System.Web;
+using System.Web.Mvc;
+
+namespace foodOrder.Controllers
+{
+    public class AdminController : Controller
+    {
+      
+        public ActionResult ManageMenu()
+        {
+
+            return View();
+        }
+      
+
+    }
+}

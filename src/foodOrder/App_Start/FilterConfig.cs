@@ -1,0 +1,15 @@
+using Microsoft.CSharp.RuntimeBinder;
+using System.Runtime.CompilerServices;
+using System.Web;
+using System.Web.Mvc;
+
+namespace foodOrder
+{
+    public class FilterConfig
+    {
+        public static void RegisterGlobalFilters(GlobalFilterCollection filters)
+        {
+            filters.Add(new HandleErrorAttribute());
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace foodOrder.Models
+{
+    public interface IhomeRepository
+    {
+        int message1(Contact c);
+        int comp1(Complaint c);
+        int Membr1(Memership m);
+        int Subscribefun1(subscribe s);
+        void orderlist1(int id, int i);
+        void cencel1(int a);
+        void conform1(int a);
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Data.Entity;
+using System.Linq;
+
+namespace foodOrder.Models
+{
+    public class signRepository:IsignRepository
+    {
+        MyDatabaseEntities2 ed = new MyDatabaseEntities2();
+        public int changepass(string name, string old, string new1, string renew)
+        {
+            if (new1 == renew)
+            {
+                try
+                {
+                    sign s = ed.signs.First(x => x.Id == 1 && x.name == name && x.password == old);
+                    s.password = new1;
+                    ed.Entry(s).State = System.Data.Entity.EntityState.Modified;
+                    ed.SaveChanges();
+                    return 2;
+                }
+                catch (Exception)
+                {
+                    return 1;
+                }
+            }
+            return 3;
+        }
+
+
+
+
+
+        public int FuncSignUp1(sign e)
+        {
+            try
+            {
+                if (ed.signs.Any(x => x.email == e.email))
+                {
+                    return 1;
+                }
+                else if (e.password == e.password1)
+                {
+                    e.image = "dppp.jpg";
+                    ed.signs.Add(e);
+                    ed.SaveChanges();
+                    return 2;
+                }
+                else
+                {
+                    return 4;
+                }
+            }
+            catch (Exception)
+            {
+                return 3;
+            }
+        }
+        public int validuser1(string email, string passward)
+        {
+            try
+            {
+                if (ed.signs.Any(x => x.email == email && x.password == passward))
+                {
+                    return ed.signs.First(y => y.email == email && y.password == passward).Id;
+                }
+                else
+                {
+                    return 0;
+                }
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+        public void updateProfile1(sign s)
+        {
+            try
+            {
+                ed.Entry(s).State = System.Data.Entity.EntityState.Modified;
+                ed.SaveChanges();
+            }
+
+            catch (Exception)
+            {
+            }
+        }
+    }
+}
