@@ -45,6 +45,13 @@ namespace foodOrder.Tests
             Process.Start(file, args).WaitForExit();
         }
 
+        // What the site's database holds, as sqlite3 prints it.
+        public string Sql(string query)
+        {
+            var info = new ProcessStartInfo("sqlite3", new[] { Path.Combine(Root, "App_Data", "foodOrder.db"), query }) { RedirectStandardOutput = true };
+            return Process.Start(info).StandardOutput.ReadToEnd().Trim();
+        }
+
         public Browser Client()
         {
             return new Browser(Url);
