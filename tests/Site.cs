@@ -32,7 +32,11 @@ namespace foodOrder.Tests
             {
                 try
                 {
-                    if (Client().Get("/").Status == 200) return;
+                    if (Client().Get("/").Status == 200)
+                    {
+                        Customer("admin");//Id 1
+                        return;
+                    }
                 }
                 catch (HttpRequestException) { }
                 Thread.Sleep(1000);
@@ -57,7 +61,7 @@ namespace foodOrder.Tests
             return new Browser(Url);
         }
 
-        // Signs up and logs in a new customer with that name; the first one on the fresh database is the admin.
+        // Signs up (unless signed up already) and logs in the customer of that name; "admin" is the admin.
         public Browser Customer(string name)
         {
             var b = Client();

@@ -51,7 +51,7 @@ namespace foodOrder.Controllers
                 {
                     var photo = Request.Files[i];
                     var fileName = System.IO.Path.GetFileName(photo.FileName);
-                    photo.SaveAs(Server.MapPath("~\\Files\\" + fileName));
+                    photo.SaveAs(Server.MapPath("~/Files/" + fileName));
                     co.image = fileName;
                 }
                 db.Entry(co).State = System.Data.Entity.EntityState.Modified;

@@ -14,7 +14,7 @@ namespace foodOrder.Models
                 try
                 {
                     sign s = ed.signs.First(x => x.Id == 1 && x.name == name && x.password == old);
-                    s.password = new1;
+                    s.password = s.password1 = new1;
                     ed.Entry(s).State = System.Data.Entity.EntityState.Modified;
                     ed.SaveChanges();
                     return 2;
