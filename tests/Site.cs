@@ -70,6 +70,13 @@ namespace foodOrder.Tests
             return b;
         }
 
+        // The admin adds a menu item; its Id.
+        public string AddItem(string item, string catagory, string price)
+        {
+            Customer("admin").Post("/Menu/additem", "item", item, "catagory", catagory, "price", price);
+            return Sql("select max(Id) from Menus where item = '" + item + "'");
+        }
+
         public void Dispose()
         {
             Run("kill", process.Id.ToString());
