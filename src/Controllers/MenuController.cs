@@ -42,7 +42,7 @@ namespace foodOrder.Controllers
                 for (int i = 0; i < Request.Files.Count; ++i)//Add new pictures for categories 
                 {
                     var f = Request.Files[i];//Upload picture
-                    f.SaveAs(Server.MapPath("~\\Files\\" + i1 + "_" + i + ".jpg"));//Save picture into specific path
+                    f.SaveAs(Server.MapPath("~/Files/" + i1 + "_" + i + ".jpg"));//Save picture into specific path
                     if (i == 0)//Set picture 1 for specific category
                     {
                         k.image = i1 + "_" + i + ".jpg";
