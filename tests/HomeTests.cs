@@ -16,7 +16,7 @@ namespace foodOrder.Tests
         public void PagesRenderThroughTheLayout()
         {
             var b = site.Client();
-            foreach (var path in new[] { "/", "/Home/About" })
+            foreach (var path in new[] { "/", "/Home/Index", "/Home/About", "/Home/Contact", "/Home/Complaints", "/Home/Membership", "/Home/invaliduser" })
             {
                 var page = b.Get(path);
                 Assert.Equal(200, page.Status);
