@@ -18,6 +18,7 @@ namespace foodOrder.Tests
         {
             var b = site.Client();
             Assert.Contains("You are signed up", b.Post("/Account/FuncSignUp", "name", "Dora", "email", "dora@mail.com", "password", "pw", "password1", "pw").Text);
+            Assert.NotEqual("pw", site.Sql("select password from signs where email = 'dora@mail.com'"));
             Assert.Equal("/Home/Products", b.Post("/Account/validuser", "email", "dora@mail.com", "passward", "pw").Location);
             Assert.Equal("/", b.Get("/Account/logout").Location);
             Assert.Contains("sign up or log in", b.Get("/Home/Products").Text);
@@ -43,10 +44,11 @@ namespace foodOrder.Tests
             var id = site.Sql("select Id from signs where email = 'emil@mail.com'");
             b.Post("/Account/updateProfile", "Id", id, "name", "Emil", "email", "emil@mail.com", "password", "pw", "password1", "pw", "city", "Oslo", "image", "dppp.jpg");
             Assert.Contains("value=\"Oslo\"", b.Get("/Account/userProfile").Text);
-            var form = new MultipartFormDataContent { { new ByteArrayContent(new byte[] { 1, 2, 3 }), "photo", "emil.jpg" } };
-            b.Send("/Account/pic", form);
-            Assert.Contains("src=\"/Files/emil.jpg\"", b.Get("/Account/userProfile").Text);
-            Assert.Equal(200, b.Get("/Files/emil.jpg").Status);
+            b.Send("/Account/pic", new MultipartFormDataContent { { new ByteArrayContent(new byte[] { 1, 2, 3 }), "photo", "me.jpg" } });
+            site.Customer("finn").Send("/Account/pic", new MultipartFormDataContent { { new ByteArrayContent(new byte[] { 4 }), "photo", "me.jpg" } });
+            var image = site.Sql("select image from signs where email = 'emil@mail.com'");
+            Assert.Contains("src=\"/Files/" + image + "\"", b.Get("/Account/userProfile").Text);
+            Assert.Equal(3, b.Get("/Files/" + image).Text.Length);
         }
 
         [Fact]

@@ -29,6 +29,8 @@ namespace foodOrder.Tests
         public void ItemIsAddedEditedAndDeleted()
         {
             var b = site.Customer("admin");
+            Assert.Equal("/Home/invaliduser", site.Client().Post("/Menu/additem", "item", "Fish pie", "catagory", "Pies", "price", "9").Location);
+            Assert.Equal("", site.Sql("select Id from Menus where item = 'Fish pie'"));
             Assert.Equal("/Menu/Edit", b.Post("/Menu/additem", "item", "Fish pie", "catagory", "Pies", "price", "9").Location);
             var id = site.Sql("select Id from Menus where item = 'Fish pie'");
             Assert.Contains("<td>Fish pie</td><td>Pies</td><td>9</td>", b.Get("/Menu/Show").Text);

@@ -46,6 +46,10 @@ namespace foodOrder.Tests
             Assert.Contains("<p>Total: 0</p>", b.Get("/Home/showOrder").Text);
             b.Post("/Home/orderList/" + onion);
             b.Post("/Home/orderList/" + salad);
+            site.Sql("alter table Orders rename to Orders0");//The order can't be stored
+            b.Get("/Home/conform");
+            site.Sql("alter table Orders0 rename to Orders");
+            Assert.Contains("<p>To pay: 12</p>", b.Get("/Home/showOrder").Text);
             Assert.Equal("/", b.Get("/Home/conform").Location);
             Assert.Contains("<p>Total: 0</p>", b.Get("/Home/showOrder").Text);
             Assert.Equal(",Onion soup,Green salad|12", site.Sql("select order1, price from Orders where email = 'fay@mail.com'"));

@@ -50,7 +50,7 @@ namespace foodOrder.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     var photo = Request.Files[i];
-                    var fileName = System.IO.Path.GetFileName(photo.FileName);
+                    var fileName = "user" + id + ".jpg";
                     photo.SaveAs(Server.MapPath("~/Files/" + fileName));
                     co.image = fileName;
                 }
@@ -72,6 +72,7 @@ namespace foodOrder.Controllers
         {
             if (Session["id"] != null)
             {
+                s.Id = (int)Session["id"];//Only the signed-in user's own profile
                 signUp.updateProfile1(s);
                 return RedirectToAction("userProfile");
             }

@@ -14,6 +14,13 @@ namespace foodOrder.Controllers
          {
              ex = ee;
          }
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if ((Session["Id"] as int?) != 1)//Only the admin (Id 1) manages the menu
+            {
+                filterContext.Result = RedirectToAction("invaliduser", "Home");
+            }
+        }//End
        
        //https://www.sitepoint.com/sorting-data-aspnet-mvc-part-3-sorting-grids/,https://www.aspsnippets.com/Articles/ASPNet-MVC-Sort-Order-by-Descending-and-Ascending-on-a-HTML-Table.aspx
         public ActionResult Allorders()
@@ -35,6 +42,10 @@ namespace foodOrder.Controllers
         }//End
         public ActionResult menupic()
         {
+            if (Session["catId"] == null)//No category chosen
+            {
+                return RedirectToAction("Addimage");
+            }
             int i1 = (int)Session["catId"];
             try
             {

@@ -99,6 +99,7 @@ namespace foodOrder.Models
         {
             string s = "";//items list
             int t = 0;
+            var tr = ed.Database.BeginTransaction();//Nothing leaves the cart unless the order is stored
             try
             {
                 var e = ed.signs.First(x => x.Id == a);//store a user
@@ -117,9 +118,11 @@ namespace foodOrder.Models
                k.price = "" + t;//add total price
                 ed.Orders.Add(k);//Save to orders
                 ed.SaveChanges();//Save to db
+                tr.Commit();
             }
             catch (Exception e)
             {
+                tr.Rollback();//Keep the cart
             }
         }
         //https://stackoverflow.com/questions/30916382/how-do-i-update-the-entire-entity-in-database-using-ef-6

@@ -1,6 +1,7 @@
 using System;
 using System.Data.Entity;
 using System.Linq;
+using System.Web.Helpers;
 
 namespace foodOrder.Models
 {
@@ -13,8 +14,8 @@ namespace foodOrder.Models
             {
                 try
                 {
-                    sign s = ed.signs.First(x => x.Id == 1 && x.name == name && x.password == old);
-                    s.password = s.password1 = new1;
+                    sign s = ed.signs.Where(x => x.Id == 1 && x.name == name).AsEnumerable().First(x => Crypto.VerifyHashedPassword(x.password, old));
+                    s.password = s.password1 = Crypto.HashPassword(new1);
                     ed.Entry(s).State = System.Data.Entity.EntityState.Modified;
                     ed.SaveChanges();
                     return 2;
@@ -42,6 +43,7 @@ namespace foodOrder.Models
                 else if (e.password == e.password1)
                 {
                     e.image = "dppp.jpg";
+                    e.password = e.password1 = Crypto.HashPassword(e.password);//Store only a salted hash
                     ed.signs.Add(e);
                     ed.SaveChanges();
                     return 2;
@@ -60,9 +62,9 @@ namespace foodOrder.Models
         {
             try
             {
-                if (ed.signs.Any(x => x.email == email && x.password == passward))
+                if (ed.signs.Where(x => x.email == email).AsEnumerable().Any(x => Crypto.VerifyHashedPassword(x.password, passward)))
                 {
-                    return ed.signs.First(y => y.email == email && y.password == passward).Id;
+                    return ed.signs.Where(y => y.email == email).AsEnumerable().First(y => Crypto.VerifyHashedPassword(y.password, passward)).Id;
                 }
                 else
                 {

@@ -154,7 +154,7 @@ namespace foodOrder.Controllers
         }
         public ActionResult dating(DateTime date) {
             string d = date.ToString("d");
-            ViewBag.date = d;
+            TempData["date"] = d;//Kept for Index after the redirect
             return RedirectToAction("Index");
         }
         public  ActionResult Membership()
@@ -196,6 +196,10 @@ namespace foodOrder.Controllers
            public JsonResult orderList(int id)
         {
             string mystring = "";
+            if (Session["id"] == null)//Nobody signed in
+            {
+                return Json(mystring);
+            }
             int a = (int)Session["id"];
             ex.orderlist1(id,a);
 
@@ -232,11 +236,19 @@ namespace foodOrder.Controllers
             }
         }
         public  ActionResult cencel() {
+            if (Session["Id"] == null)
+            {
+                return View("invaliduser");
+            }
             int a = (int)Session["Id"];
             ex.cencel1(a );
             return RedirectToAction("Products");
         }
         public ActionResult conform() {
+            if (Session["Id"] == null)
+            {
+                return View("invaliduser");
+            }
             int a = (int)Session["Id"];
             ex.conform1(a);
                 
