@@ -62,9 +62,10 @@ namespace foodOrder.Models
         {
             try
             {
-                if (ed.signs.Where(x => x.email == email).AsEnumerable().Any(x => Crypto.VerifyHashedPassword(x.password, passward)))
+                var u = ed.signs.Where(x => x.email == email).AsEnumerable().FirstOrDefault(x => Crypto.VerifyHashedPassword(x.password, passward));
+                if (u != null)
                 {
-                    return ed.signs.Where(y => y.email == email).AsEnumerable().First(y => Crypto.VerifyHashedPassword(y.password, passward)).Id;
+                    return u.Id;
                 }
                 else
                 {
