@@ -1,5 +1,3 @@
-using Microsoft.CSharp.RuntimeBinder;
-using System.Runtime.CompilerServices;
 using System.Web;
 using System.Web.Mvc;
 

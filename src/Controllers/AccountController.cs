@@ -1,6 +1,4 @@
 using foodOrder.Models;
-using Microsoft.CSharp.RuntimeBinder;
-using System.Runtime.CompilerServices;
 using System;
 using System.Linq;
 using System.Web;

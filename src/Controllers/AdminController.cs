@@ -1,4 +1,3 @@
-using System.Data.Entity.Core.Common.CommandTrees;
 using System.Web;
 using System.Web.Mvc;
 
