@@ -10,11 +10,11 @@ namespace foodOrder.Controllers
     public class HomeController : Controller
     {
         
-        private IhomeRepository ex;
+        private IhomeRepository homeRepository;
         MyDatabaseEntities2 ed = new MyDatabaseEntities2();
-        public HomeController(IhomeRepository ee)
+        public HomeController(IhomeRepository homeRepository)
         {
-            ex = ee;
+            this.homeRepository = homeRepository;
         }
         public ActionResult Index()
         {
@@ -46,7 +46,7 @@ namespace foodOrder.Controllers
         }
         public  ActionResult message(Contact c)
         {
-            int i= ex.message1(c);
+            int i= homeRepository.message1(c);
             if (i == 1)
             {
                 return RedirectToAction("Index");
@@ -58,7 +58,7 @@ namespace foodOrder.Controllers
             return View();
         }
         public ActionResult comp(Complaint c) {
-            int i = ex.comp1(c);
+            int i = homeRepository.comp1(c);
             if (i == 1)
             {
                 return RedirectToAction("Index");
@@ -163,7 +163,7 @@ namespace foodOrder.Controllers
         }
         public ActionResult Membr(Memership m)
         {
-            int M = ex.Membr1(m);
+            int M = homeRepository.Membr1(m);
             if (M == 1)
             {
                 return RedirectToAction("Index");
@@ -176,7 +176,7 @@ namespace foodOrder.Controllers
         }
         public ActionResult Subscribefun(subscribe s)
         {
-            int i=ex.Subscribefun1(s);
+            int i=homeRepository.Subscribefun1(s);
             if (i == 1)
             {
                 return View();
@@ -201,7 +201,7 @@ namespace foodOrder.Controllers
                 return Json(mystring);
             }
             int a = (int)Session["id"];
-            ex.orderlist1(id,a);
+            homeRepository.orderlist1(id,a);
 
             try
             {
@@ -241,7 +241,7 @@ namespace foodOrder.Controllers
                 return View("invaliduser");
             }
             int a = (int)Session["Id"];
-            ex.cencel1(a );
+            homeRepository.cencel1(a );
             return RedirectToAction("Products");
         }
         public ActionResult conform() {
@@ -250,7 +250,7 @@ namespace foodOrder.Controllers
                 return View("invaliduser");
             }
             int a = (int)Session["Id"];
-            ex.conform1(a);
+            homeRepository.conform1(a);
                 
             return RedirectToAction("Index");
         }

@@ -8,11 +8,11 @@ namespace foodOrder.Controllers
 {
     public class MenuController : Controller
     {
-        private IMenuDepository ex;
+        private IMenuDepository menuDepository;
         MyDatabaseEntities2 ed = new MyDatabaseEntities2();//Access the database Entity!!
-         public MenuController(IMenuDepository ee)
+         public MenuController(IMenuDepository menuDepository)
          {
-             ex = ee;
+             this.menuDepository = menuDepository;
          }
         protected override void OnActionExecuting(ActionExecutingContext filterContext)
         {
@@ -46,29 +46,29 @@ namespace foodOrder.Controllers
             {
                 return RedirectToAction("Addimage");
             }
-            int i1 = (int)Session["catId"];
+            int catId = (int)Session["catId"];
             try
             {
-                var k = ed.Catagouries.First(x => x.Id == i1);//Store one of category to upload image
+                var k = ed.Catagouries.First(x => x.Id == catId);//Store one of category to upload image
                 for (int i = 0; i < Request.Files.Count; ++i)//Add new pictures for categories 
                 {
                     var f = Request.Files[i];//Upload picture
-                    f.SaveAs(Server.MapPath("~/Files/" + i1 + "_" + i + ".jpg"));//Save picture into specific path
+                    f.SaveAs(Server.MapPath("~/Files/" + catId + "_" + i + ".jpg"));//Save picture into specific path
                     if (i == 0)//Set picture 1 for specific category
                     {
-                        k.image = i1 + "_" + i + ".jpg";
+                        k.image = catId + "_" + i + ".jpg";
                     }
                     else if (i == 1)//Set picture 2 for specific category
                     {
-                        k.image1 = i1 + "_" + i + ".jpg";
+                        k.image1 = catId + "_" + i + ".jpg";
                     }
                     else if (i == 2)//Set picture 3 for specific category
                     {
-                        k.image2 = i1 + "_" + i + ".jpg";
+                        k.image2 = catId + "_" + i + ".jpg";
                     }
                     else if (i == 3)//Set picture 4 for specific category
                     {
-                        k.image3 = i1 + "_" + i + ".jpg";
+                        k.image3 = catId + "_" + i + ".jpg";
                         break;
                     }
                 }
@@ -104,7 +104,7 @@ namespace foodOrder.Controllers
         }//End
         public ActionResult deleteItem(Menu e)//Delete menu items
         {
-            int y = ex.deleteItem1(e);
+            int y = menuDepository.deleteItem1(e);
             if (y == 1)//If delete was successful
             {
                 
@@ -118,7 +118,7 @@ namespace foodOrder.Controllers
         }//End
         public ActionResult additem(Menu e)//Add menu items
         {
-            int y = ex.additem1(e);
+            int y = menuDepository.additem1(e);
             if (y == 1)//In case add item was successful
             {
                 
@@ -141,7 +141,7 @@ namespace foodOrder.Controllers
         }//End
         public ActionResult editItemMenu(Menu e)//Persist edit menu item
         {
-             int y = ex.editItemMenu1(e);
+             int y = menuDepository.editItemMenu1(e);
             if (y == 1)
             {
                 

@@ -5,7 +5,7 @@ namespace foodOrder.Models
         int FuncSignUp1(sign e);
         int validuser1(string email, string passward);
         void updateProfile1(sign s);
-        int changepass(string a,string b,string c,string d);
+        int changepass(string name,string old,string new1,string renew);
 
 
 
