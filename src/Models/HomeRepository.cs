@@ -67,10 +67,10 @@ namespace foodOrder.Models
            ed.SaveChanges();//Update changes to database
            return 0;
        }
-       public void orderlist1(int id, int i)//Persist items to table
+       public void orderlist1(int id, int userId)//Persist items to table
        {                                   //https://stackoverflow.com/questions/3479582/select-lambda-linq-for-order-by-descending
            TempOrder t = new TempOrder();//TempTable to store orders till user confirms to 
-           var f = ed.signs.First(x => x.Id == i);//Store a user email
+           var f = ed.signs.First(x => x.Id == userId);//Store a user email
            var n = ed.Menus.First(x => x.Id == id);//Store a menu item
           t.email = f.email; //Add user email into table
           t.order = n.item;//Add a menu to the table
@@ -79,12 +79,12 @@ namespace foodOrder.Models
            ed.SaveChanges();//Update changes to the database
        }//End
         //https://stackoverflow.com/questions/16033848/lambda-expression-to-remove-multiple-records-in-entity-framework
-        public void cencel1(int a)//Remove Order
+        public void cencel1(int userId)//Remove Order
         {
 
             try
             {
-                var s = ed.signs.First(x => x.Id == a);//Store a user
+                var s = ed.signs.First(x => x.Id == userId);//Store a user
                 while (ed.TempOrders.Any(x => x.email == s.email))//Loop until user does not have order in temp table
                 {
                     var cOrder = ed.TempOrders.First(x => x.email == s.email);//Store to remove
@@ -95,14 +95,14 @@ namespace foodOrder.Models
             {
             }
         }//End
-        public void conform1(int a)//Confirm Order
+        public void conform1(int userId)//Confirm Order
         {
             string s = "";//items list
             int t = 0;
             var tr = ed.Database.BeginTransaction();//Nothing leaves the cart unless the order is stored
             try
             {
-                var e = ed.signs.First(x => x.Id == a);//store a user
+                var e = ed.signs.First(x => x.Id == userId);//store a user
                 while (ed.TempOrders.Any(x => x.email == e.email))//Loop until no items in the table for user
                 {
                     var o = ed.TempOrders.First(x => x.email == e.email);//Store the order item

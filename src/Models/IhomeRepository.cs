@@ -6,8 +6,8 @@ namespace foodOrder.Models
         int comp1(Complaint c);
         int Membr1(Memership m);
         int Subscribefun1(subscribe s);
-        void orderlist1(int id, int i);
-        void cencel1(int a);
-        void conform1(int a);
+        void orderlist1(int id, int userId);
+        void cencel1(int userId);
+        void conform1(int userId);
     }
 }
